@@ -1,0 +1,7 @@
+namespace SolvoTra.Common.Contracts.MobileUser.Users {
+
+    public class ForgotPasswordContract {
+
+        public string Email { get; set; }
+    }
+}

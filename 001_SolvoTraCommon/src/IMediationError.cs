@@ -1,0 +1,9 @@
+namespace SolvoTra.Common {
+
+    public interface IMediationError {
+
+        string PropertyName { get; set; }
+
+        string ErrorMessage { get; set; }
+    }
+}

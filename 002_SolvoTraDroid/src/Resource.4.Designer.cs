@@ -1,0 +1,27 @@
+namespace SolvoTra.Droid {
+	
+	
+	/// <summary>
+	///  Auto-generated type that serves as a compatibility stub for the generated Resource class.
+	///  Generation of this type can be suppressed by placing the following property in a Condition'd
+	///  PropertyGroup in the project file:
+	///     &lt;GenerateResourceDesignerClass&gt;false&lt;/GenerateResourceDesignerClass&gt;
+	/// </summary>
+	public partial class Resource {
+		
+		public partial class Style
+		{
+			
+			
+			static Style()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style()
+			{
+			}
+		}
+	}
+}
+#pragma warning restore 1591

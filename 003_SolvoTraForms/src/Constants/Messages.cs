@@ -1,0 +1,7 @@
+namespace SolvoTra.Forms.Constants
+{
+    public struct Messages
+    {
+        public const string RefreshPage = "RefreshPage";
+    }
+}

@@ -1,0 +1,27 @@
+using SolvoTra.Forms.Styles;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SolvoTra.Forms.Features.Calculators
+{
+    [XamlFilePath("Features/Calculators/ExtinguisherCalculatorPage.xaml")]
+    public partial class ExtinguisherCalculatorPage : BaseContentPage
+    {
+
+        private ExtinguisherCalculatorPageViewModel viewModel;
+
+        public ExtinguisherCalculatorPage(ExtinguisherCalculatorPageViewModel viewModel)
+        {
+
+            this.viewModel = viewModel;
+
+            InitializeComponent();
+
+            BindingContext = viewModel;
+
+            viewModel.Initialize();
+
+        }
+
+    }
+}

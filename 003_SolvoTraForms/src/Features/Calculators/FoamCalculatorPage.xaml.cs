@@ -1,0 +1,20 @@
+using SolvoTra.Forms.Base;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SolvoTra.Forms.Features.Calculators
+{
+	[XamlFilePath("Features/Calculators/FoamCalculatorPage.xaml")]
+	public partial class FoamCalculatorPage : BaseContentPage
+	{
+		private readonly FoamCalculatorPageViewModel viewModel;
+		public FoamCalculatorPage(FoamCalculatorPageViewModel viewModel)
+		{
+			this.viewModel = viewModel;
+			this.InitializeComponent();
+			this.BindingContext = viewModel;
+			viewModel.Initialize();
+		}
+
+    }
+}

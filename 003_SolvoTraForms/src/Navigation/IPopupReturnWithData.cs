@@ -1,0 +1,7 @@
+namespace SolvoTra.Forms.Navigation
+{
+    public interface IPopupReturnWithData<T>
+    {
+        T GetReturnData();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace SolvoTra.Forms.Navigation
+{
+    public interface IViewModel
+    {
+        Task OnNavigating();
+        Task OnNavigatingAway();
+    }
+}

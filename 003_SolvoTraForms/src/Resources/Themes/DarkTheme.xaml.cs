@@ -1,0 +1,18 @@
+using System.Xml.Serialization;
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Xaml.Diagnostics;
+using Xamarin.Forms.Xaml.Internals;
+
+namespace SolvoTra.Forms.Resources.Themes
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DarkTheme : global::Xamarin.Forms.ResourceDictionary
+    {
+        public DarkTheme()
+        {
+            InitializeComponent();
+        }
+    }
+}
