@@ -1,0 +1,5 @@
+namespace SolvoTra.Common.Contracts.MobileUser.Users {
+
+    public class DeviceContract {
+    }
+}
