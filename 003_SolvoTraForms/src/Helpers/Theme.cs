@@ -48,7 +48,7 @@ namespace SolvoTra.Forms.Helpers
 
             if (IsDarkMode)
             {
-                mergedDictionaries.Add(new Resources.DarkTheme());
+                mergedDictionaries.Add(new Resources.Themes.DarkTheme());
             }
             else
             {

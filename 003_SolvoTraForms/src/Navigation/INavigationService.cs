@@ -15,8 +15,8 @@ namespace SolvoTra.Forms.Navigation
         void SendMessage(string message, object parameter);
         Task ShowLoadingIndicator();
         Task HideLoadingIndicator();
-        Task<(bool, PopupPage)> ShowPopup<T>() where T : BasePopupPage;
-        Task<(bool, PopupPage)> ShowPopup<TPage, TViewModel, TParameter>(TParameter parameter) where TPage : BasePopupPage where TViewModel : BasePopupViewModel, IInitializable<TViewModel, TParameter>;
+        Task<(bool HasData, PopupPage page)> ShowPopup<T>() where T : BasePopupPage;
+        Task<(bool HasData, PopupPage page)> ShowPopup<TPage, TViewModel, TParameter>(TParameter parameter) where TPage : BasePopupPage where TViewModel : BasePopupViewModel, IInitializable<TViewModel, TParameter>;
         Task<TReturnType> ShowPopupWithResult<TPage, TReturnType>()
             where TPage : BasePopupPage, IPopupReturnWithData<TReturnType>;
         Task<TReturnType> ShowPopupWithResult<TPage, TReturnType, TViewModel, TParameter>(TParameter parameter)

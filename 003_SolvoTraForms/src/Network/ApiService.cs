@@ -1,6 +1,5 @@
 using SolvoTra.Forms.Configuration;
 using SolvoTra.Forms.Data;
-using SolvoTra.Forms.Extensions;
 using SolvoTra.Forms.Helpers;
 using SolvoTra.Forms.Resources;
 using System;

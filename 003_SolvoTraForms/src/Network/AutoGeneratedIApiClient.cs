@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Reflection;
 using Refit;
 using SolvoTra.Common;
-using SolvoTra.Common.Contracts.General;
 using SolvoTra.Common.Contracts.MobileUser.Email;
 
 namespace SolvoTra.Forms.Network

@@ -1,7 +1,5 @@
 using System;
 using MvvmHelpers;
-using Rg.Plugins.Popup.Animations.Base;
-using Rg.Plugins.Popup.Animations.Enums;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 namespace SolvoTra.Forms.Controls.Popups

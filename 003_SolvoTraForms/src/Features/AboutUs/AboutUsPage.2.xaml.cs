@@ -1,6 +1,5 @@
 using Rg.Plugins.Popup.Pages;
 using SolvoTra.Forms.Controls.Popups;
-using SolvoTra.Forms.Controls.Popups.Loading;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -109,7 +109,7 @@ namespace SolvoTra.Forms.Features.AboutUs
 
         Task HandleBackPressed()
         {
-            return this.appManager.Navigation.DismissPopup(sendResult: false);
+            return this.appManager.Navigation.DismissPopup(hasData: false);
         }
 
         private async Task HandlePhoneNumberPressed()

@@ -6,6 +6,7 @@ using SolvoTra.Forms.Configuration;
 using SolvoTra.Forms.Helpers;
 using SolvoTra.Forms.Network;
 using Xamarin.Forms;
+using Command = MvvmHelpers.Commands.Command;
 using Resx = SolvoTra.Forms.Resources.LanguageResources;
 
 namespace SolvoTra.Forms.Features.AboutUs

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmHelpers.Commands;
-using Plugin.Segmented;
 using Rg.Plugins.Popup.Services;
 using SolvoTra.Forms.Configuration;
 using SolvoTra.Forms.Features.Calculators.Models;

@@ -1,10 +1,8 @@
-using SolvoTra.Forms.Styles;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace SolvoTra.Forms.Features.Calculators
 {
-    [XamlFilePath("Features/Calculators/ExtinguisherCalculatorPage.xaml")]
     public partial class ExtinguisherCalculatorPage : BaseContentPage
     {
 

@@ -7,10 +7,7 @@ using SolvoTra.Forms.Helpers;
 using SolvoTra.Forms.Resources;
 using Command = MvvmHelpers.Commands.Command;
 using Xamarin.Forms;
-using SolvoTra.Forms.Resources.Converter;
-using SolvoTra.Forms.Models;
 using MvvmHelpers;
-using SolvoTra.Forms.Services;
 
 namespace SolvoTra.Forms.Features.Calculators
 {

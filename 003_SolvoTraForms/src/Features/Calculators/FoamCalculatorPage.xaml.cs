@@ -1,10 +1,8 @@
-using SolvoTra.Forms.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace SolvoTra.Forms.Features.Calculators
 {
-	[XamlFilePath("Features/Calculators/FoamCalculatorPage.xaml")]
 	public partial class FoamCalculatorPage : BaseContentPage
 	{
 		private readonly FoamCalculatorPageViewModel viewModel;

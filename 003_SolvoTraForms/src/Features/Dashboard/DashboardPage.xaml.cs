@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using SolvoTra.Forms.Features.Dashboard.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
