@@ -9,9 +9,27 @@ namespace SolvoTra.Droid {
 	/// </summary>
 	public partial class Resource {
 		
+		public partial class Layout
+		{
+			
+			public const int Tabbar = 2131492864;
+			
+			public const int Toolbar = 2131492865;
+			
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout()
+			{
+			}
+		}
+		
 		public partial class Style
 		{
 			
+			public const int MainTheme = 2131886080;
 			
 			static Style()
 			{

@@ -3,7 +3,6 @@
 namespace SolvoTra.Droid {
     
     
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.1.0.5")]
     public partial class Resource {
 
 		public partial class Xml

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using SolvoTra.Forms.PlatformServices;
-using Log = SolvoTra.Forms.Helpers.Log;
 
 namespace SolvoTra.Droid.PlatformServices
 {

@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: ExportRenderer(typeof(Entry), typeof(SolvoTra.Droid.Controls.Entries.TextEntryRenderer))]
 namespace SolvoTra.Droid.Controls.Entries
 {
     /// <summary>
