@@ -956,7 +956,7 @@ namespace SolvoTra.Forms.Features.Calculators
                 shareText.AppendLine(LanguageResources.Extinguisher_ShareFoamConcentrate.Replace("{foamConcentrate}", $"{FcNeededAfff}"));
                 shareText.AppendLine(LanguageResources.Extinguisher_ShareTotalVolumeFlowed.Replace("{totalVolumeFlowed}", $"{TotalVolumeFlowedAfff}"));
                 shareText.AppendLine(IsMetricSelected ? LanguageResources.Extinguisher_ShareTotalVolumeAddedInFeetMetric.Replace("{totalVolumeAddedInFeet}", $"{TotalFeetAddedAfff}") : LanguageResources.Extinguisher_ShareTotalVolumeAddedInFeetImperial.Replace("{totalVolumeAddedInFeet}", $"{TotalFeetAddedAfff}"));
-                shareText.AppendLine(IsMetricSelected ? LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesMetric.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedAfff}") : LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesMetric.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedAfff}"));
+                shareText.AppendLine(IsMetricSelected ? LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesMetric.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedAfff}") : LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesImperial.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedAfff}"));
                 shareText.AppendLine("");
                 shareText.AppendLine("-- VSP Results --");
                 shareText.AppendLine(LanguageResources.Extinguisher_ShareMakeApplicationEvery.Replace("{makeApplicationEvery}", MakeEveryVsp));
@@ -965,7 +965,7 @@ namespace SolvoTra.Forms.Features.Calculators
                 shareText.AppendLine(LanguageResources.Extinguisher_ShareFoamConcentrate.Replace("{foamConcentrate}", $"{FcNeededVsp}"));
                 shareText.AppendLine(LanguageResources.Extinguisher_ShareTotalVolumeFlowed.Replace("{totalVolumeFlowed}", $"{TotalVolumeFlowedVsp}"));
                 shareText.AppendLine(IsMetricSelected ? LanguageResources.Extinguisher_ShareTotalVolumeAddedInFeetMetric.Replace("{totalVolumeAddedInFeet}", $"{TotalFeetAddedVsp}") : LanguageResources.Extinguisher_ShareTotalVolumeAddedInFeetImperial.Replace("{totalVolumeAddedInFeet}", $"{TotalFeetAddedVsp}"));
-                shareText.AppendLine(IsMetricSelected ? LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesMetric.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedVsp}") : LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesMetric.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedVsp}"));
+                shareText.AppendLine(IsMetricSelected ? LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesMetric.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedVsp}") : LanguageResources.Extinguisher_ShareTotalVolumeAddedInInchesImperial.Replace("{totalVolumeAddedInInches}", $"{TotalInchesAddedVsp}"));
 
                 ShareText = shareText.ToString();
             }

@@ -307,7 +307,7 @@ namespace SolvoTra.Forms.Features.Calculators
         private void PopulateShareText()
         {
             var textToBeShared = new StringBuilder();
-            textToBeShared.AppendLine(LanguageResources.Friction_ShareSubject);
+            textToBeShared.AppendLine(LanguageResources.Foam_ShareSubject);
             textToBeShared.AppendLine((IsMetricSelected
                     ? LanguageResources.Foam_ShareTankSizeMetric
                     : LanguageResources.Foam_ShareTankSizeImperial)

@@ -307,8 +307,8 @@ namespace SolvoTra.Forms.Features.Calculators
 
             Flow = Math.Round(
                 IsMetricSelected ?
-                UnitConversion.FeetToMeters(flow) :
-                UnitConversion.MetersToFeet(flow)).ToString();
+                UnitConversion.GallonsToLiters(flow) :
+                UnitConversion.LitersToGallons(flow)).ToString();
 
             Length = Math.Round(
                 IsMetricSelected ?
@@ -358,7 +358,7 @@ namespace SolvoTra.Forms.Features.Calculators
             // the friction term above. Example: 12.5 bar shows as 13.
             Result = Math.Round(p, MidpointRounding.AwayFromZero).ToString();
 
-            PopulateShareText(pH, _q, _l, _h);
+            PopulateShareText(pH, flowNumeric, lengthNumeric, heightNumeric);
         }
 
         /// <summary>
@@ -419,8 +419,8 @@ namespace SolvoTra.Forms.Features.Calculators
         }
 
         /// <summary>
-        /// The values passed in are the ones used in the calculation, and the result text is read
-        /// from Result. Call this only after Result is set.
+        /// The values passed in are the ones on screen, in the units the labels name, and the
+        /// result text is read from Result. Call this only after Result is set.
         /// </summary>
         private void PopulateShareText(decimal hose, decimal flow, decimal length, decimal height)
         {
