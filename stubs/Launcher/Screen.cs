@@ -49,7 +49,7 @@ namespace Launcher
         static Assembly TryLoad(string path)
         {
             try { return Assembly.LoadFrom(path); }
-            catch (BadImageFormatException) { return null; }
+            catch (Exception e) when (e is BadImageFormatException || e is FileLoadException) { return null; }
         }
 
         /// <summary>The top popup, else the top modal page, else the navigation page's current page.</summary>

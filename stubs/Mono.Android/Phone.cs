@@ -132,7 +132,7 @@ namespace Android.StandIn
                 Thread.Sleep(20);
                 if (queue.Count > 0 || running > 0) continue;
                 var quiet = DateTime.UtcNow - lastWork;
-                if ((operations == 0 && quiet.TotalMilliseconds > 60) || quiet.TotalMilliseconds > 1500) return;
+                if ((operations == 0 && quiet.TotalMilliseconds > 60) || quiet.TotalMilliseconds > 600) return;
             }
         }
 

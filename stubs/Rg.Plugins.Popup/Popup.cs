@@ -1,5 +1,5 @@
-// Stand-in for Rg.Plugins.Popup: popup pages kept on a stack above the app's pages and shown on the
-// stand-in device's screen.
+// Stand-in for Rg.Plugins.Popup: popup pages kept on a stack above the app's pages, drawn by the
+// stand-in Forms platform and shown on the stand-in device's screen.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -40,6 +40,7 @@ namespace Rg.Plugins.Popup.Services
             {
                 stack.Add(page);
                 page.Parent = Application.Current;
+                Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(page, Xamarin.Forms.Forms.Context);
                 page.SendAppearing();
                 return Task.CompletedTask;
             }

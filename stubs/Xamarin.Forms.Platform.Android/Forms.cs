@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -208,26 +209,27 @@ namespace Xamarin.Forms.Platform.Android
         public static IVisualElementRenderer GetRenderer(VisualElement element) =>
             renderers.TryGetValue(element, out var renderer) ? renderer : null;
 
-        /// <summary>Creates the registered renderer of the element, if one is registered.</summary>
+        /// <summary>
+        /// Puts the element on the platform: each part of it that has a registered renderer gets
+        /// one, and a page is enabled, so its pending appearing and alerts go ahead.
+        /// </summary>
         public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
         {
+            foreach (var child in ((IElementController)element).LogicalChildren.OfType<VisualElement>()) CreateRendererWithContext(child, context);
+            if (element is Page page) page.IsPlatformEnabled = true;
+            if (GetRenderer(element) is IVisualElementRenderer existing) return existing;
             var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer>(element, context);
             if (renderer == null) return null;
             renderer.SetElement(element);
             renderers.AddOrUpdate(element, renderer);
             return renderer;
         }
-
-        /// <summary>Gives every element of the page that has a registered renderer its renderer.</summary>
-        internal static void Render(Element element, Context context)
-        {
-            if (element is VisualElement visual && GetRenderer(visual) == null) CreateRendererWithContext(visual, context);
-            foreach (var child in ((IElementController)element).LogicalChildren) Render(child, context);
-        }
     }
 
     public class FormsAppCompatActivity : Activity
     {
+        static readonly object screen = new object();
+        static bool screenSubscribed;
         Application application;
         bool started;
 
@@ -238,8 +240,24 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Application application)
         {
             this.application = application;
-            application.PageAppearing += (s, page) => Platform.Render(page, this);
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, async (page, alert) =>
+            // Pages pushed later are drawn as they join the app.
+            application.DescendantAdded += (s, e) =>
+            {
+                if (e.Element is Page page) Platform.CreateRendererWithContext(page, this);
+            };
+            ShowMainPage();
+            application.PropertyChanging += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage)) application.MainPage?.SendDisappearing();
+            };
+            application.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage)) ShowMainPage();
+            };
+            if (screenSubscribed) return;
+            screenSubscribed = true;
+            // The device's one screen shows the alerts and prompts of whichever app is loaded.
+            MessagingCenter.Subscribe<Page, AlertArguments>(screen, Page.AlertSignalName, async (page, alert) =>
             {
                 if (alert.Accept == null)
                 {
@@ -250,20 +268,18 @@ namespace Xamarin.Forms.Platform.Android
                 var answer = await Phone.Ask($"[alert] {alert.Title}: {alert.Message} ({alert.Accept} | {alert.Cancel})");
                 alert.SetResult(answer.Trim() != "cancel");
             });
-            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, async (page, prompt) =>
+            MessagingCenter.Subscribe<Page, PromptArguments>(screen, Page.PromptSignalName, async (page, prompt) =>
             {
                 var answer = await Phone.Ask($"[prompt] {prompt.Title}: {prompt.Message}");
                 prompt.SetResult(answer.Trim() == "cancel" ? null : answer);
             });
-            application.MainPage?.SendAppearing();
-            application.PropertyChanging += (s, e) =>
-            {
-                if (e.PropertyName == nameof(Application.MainPage)) application.MainPage?.SendDisappearing();
-            };
-            application.PropertyChanged += (s, e) =>
-            {
-                if (e.PropertyName == nameof(Application.MainPage)) application.MainPage?.SendAppearing();
-            };
+        }
+
+        void ShowMainPage()
+        {
+            if (application.MainPage == null) return;
+            Platform.CreateRendererWithContext(application.MainPage, this);
+            application.MainPage.SendAppearing();
         }
 
         protected override void OnStart()
