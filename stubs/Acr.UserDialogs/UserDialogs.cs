@@ -18,13 +18,11 @@ namespace Acr.UserDialogs
 
     public static class UserDialogs
     {
-        public static Activity Activity { get; private set; }
-
         public static IUserDialogs Instance { get; } = new ScreenDialogs();
 
+        /// <summary>The dialogs show on the device screen, so there is no activity to attach to.</summary>
         public static void Init(Activity activity)
         {
-            Activity = activity;
         }
 
         class ScreenDialogs : IUserDialogs

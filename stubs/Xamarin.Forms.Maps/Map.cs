@@ -6,11 +6,9 @@ namespace Xamarin
 {
     public static class FormsMaps
     {
-        public static bool IsInitialized { get; private set; }
-
+        /// <summary>The stand-in device has no map service to connect to.</summary>
         public static void Init(Activity activity, Bundle bundle)
         {
-            IsInitialized = true;
         }
     }
 }
