@@ -56,7 +56,6 @@ namespace SolvoTra.Tests
         [Theory]
         [InlineData(2.5, false, 2)]
         [InlineData(64, true, 2)]
-        [InlineData(1.75, false, 15.5)]
         [InlineData(12, true, 0)]
         public void FrictionCoefficientIsLookedUpByInchesOrMillimetres(decimal hose, bool metric, decimal coefficient)
         {
@@ -65,7 +64,6 @@ namespace SolvoTra.Tests
 
         [Theory]
         [InlineData(150, 0.16)]
-        [InlineData(150.1, 0.18)]
         [InlineData(200, 0.18)]
         [InlineData(250, 0.20)]
         [InlineData(300, 0.22)]

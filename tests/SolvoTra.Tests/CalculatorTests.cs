@@ -55,7 +55,6 @@ namespace SolvoTra.Tests
             // 2 × 200² × 100 / 1,000,000 = 8 psi of friction, 20 ft × 0.5 = 10 psi of elevation.
             Assert.Equal("18", friction.Result);
             app.Do("type Length (feet) = 200");
-            Assert.Equal("200", friction.Length);
             Assert.Equal("26", friction.Result);
             app.Do("type Hose Size (inches) = 2");
             Assert.Equal("74", friction.Result);

@@ -9,6 +9,7 @@ using SolvoTra.Droid.PlatformServices;
 using SolvoTra.Droid.PlatformServices.Standard;
 using SolvoTra.Droid.PlatformServices.Utils;
 using SolvoTra.Forms.Configuration;
+using SolvoTra.Forms.Features.Calculators;
 using SolvoTra.Forms.PlatformServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -44,7 +45,7 @@ namespace SolvoTra.Tests
 
             var entries = ((ContentPage)Launcher.Screen.CurrentPage).Content.LogicalChildren().OfType<Entry>().ToList();
             Assert.All(entries, entry => Assert.IsType<TextEntryRenderer>(Platform.GetRenderer(entry)));
-            Assert.Equal("250", ((SolvoTra.Forms.Features.Calculators.FrictionCalculatorPageViewModel)Launcher.Screen.CurrentPage.BindingContext).Length);
+            Assert.Equal("250", app.ViewModel<FrictionCalculatorPageViewModel>().Length);
         }
 
         static IBiometric Biometric(int sdk, int? fingers)

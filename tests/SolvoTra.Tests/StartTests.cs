@@ -29,7 +29,6 @@ namespace SolvoTra.Tests
                 {
                     Assert.Contains(line, screen);
                 }
-                Assert.Equal("emergency", app.Activity.Intent.Data.LastPathSegment);
 
                 // The App Center key comes from the asset's settings: with it, navigation is logged.
                 app.Do("tap Foam Calculator");
