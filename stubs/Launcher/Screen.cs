@@ -24,19 +24,21 @@ namespace Launcher
         readonly List<(string Kind, string Name, Element Element)> targets = new List<(string, string, Element)>();
         string lastLabel;
 
+        /// <summary>The activity marked MainLauncher among the app's assemblies beside the launcher, found once.</summary>
+        static readonly Lazy<Type> launcherActivity = new Lazy<Type>(() => Directory.GetFiles(AppContext.BaseDirectory, "*.dll")
+            .Select(TryLoad)
+            .Where(a => a != null && a.GetReferencedAssemblies().Any(r => r.Name == "Mono.Android"))
+            .SelectMany(a => a.GetTypes())
+            .Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true));
+
         public Activity Activity { get; private set; }
 
         /// <summary>Starts the app's launcher activity as Android does, with the intent's data URI.</summary>
         public Activity Launch(string dataUri = null)
         {
-            var type = Directory.GetFiles(AppContext.BaseDirectory, "*.dll")
-                .Select(TryLoad)
-                .Where(a => a != null && a.GetReferencedAssemblies().Any(r => r.Name == "Mono.Android"))
-                .SelectMany(a => a.GetTypes())
-                .Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Phone.Run(() =>
             {
-                var activity = (Activity)Activator.CreateInstance(type);
+                var activity = (Activity)Activator.CreateInstance(launcherActivity.Value);
                 if (dataUri != null) activity.Intent.Data = Android.Net.Uri.Parse(dataUri);
                 activity.PerformCreate(null);
                 activity.PerformStart();
