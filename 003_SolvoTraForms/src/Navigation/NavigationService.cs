@@ -173,17 +173,23 @@ namespace SolvoTra.Forms.Navigation
             }
 
             this.isNavigating = true;
-            var page = this.resolver.Resolve<T>();
-
-            var navigationPage = new NavigationPage(page)
+            try
             {
-                BackgroundColor = this.navigationPageRootColor,
-            };
+                var page = this.resolver.Resolve<T>();
 
-            this.navigationPage = navigationPage;
+                var navigationPage = new NavigationPage(page)
+                {
+                    BackgroundColor = this.navigationPageRootColor,
+                };
 
-            Application.Current.MainPage = navigationPage;
-            this.isNavigating = false;
+                this.navigationPage = navigationPage;
+
+                Application.Current.MainPage = navigationPage;
+            }
+            finally
+            {
+                this.isNavigating = false;
+            }
         }
 
         /// <inheritdoc/>
@@ -274,29 +280,34 @@ namespace SolvoTra.Forms.Navigation
 
             this.isNavigating = true;
 
-            if (showLoadingIndicator)
+            try
             {
-                await this.ShowLoadingIndicator();
-            }
-
-            var page = getPage.Invoke();
-
-            if (page != null)
-            {
-                if (Xamarin.Forms.Application.Current.MainPage != this.navigationPage)
+                if (showLoadingIndicator)
                 {
-                    Xamarin.Forms.Application.Current.MainPage = this.navigationPage;
+                    await this.ShowLoadingIndicator();
                 }
 
-                await this.navigationPage.PushAsync(page);
-            }
+                var page = getPage.Invoke();
 
-            if (showLoadingIndicator)
+                if (page != null)
+                {
+                    if (Xamarin.Forms.Application.Current.MainPage != this.navigationPage)
+                    {
+                        Xamarin.Forms.Application.Current.MainPage = this.navigationPage;
+                    }
+
+                    await this.navigationPage.PushAsync(page);
+                }
+
+                if (showLoadingIndicator)
+                {
+                    await this.HideLoadingIndicator();
+                }
+            }
+            finally
             {
-                await this.HideLoadingIndicator();
+                this.isNavigating = false;
             }
-
-            this.isNavigating = false;
         }
     }
 }
