@@ -70,8 +70,14 @@ namespace SolvoTra.Forms.Features
         public virtual async Task OnNavigating()
         {
             await AppManager.Navigation.ShowLoadingIndicator();
-            await OnNavigatingWithLoadingIndicator();
-            await AppManager.Navigation.HideLoadingIndicator();
+            try
+            {
+                await OnNavigatingWithLoadingIndicator();
+            }
+            finally
+            {
+                await AppManager.Navigation.HideLoadingIndicator();
+            }
         }
 
         protected virtual Task OnNavigatingWithLoadingIndicator()
