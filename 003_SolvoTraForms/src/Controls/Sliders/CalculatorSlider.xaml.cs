@@ -99,7 +99,7 @@ namespace SolvoTra.Forms.Controls.Sliders
 
         private static void HandleItemSourceChanging(Xamarin.Forms.BindableObject bindable, object oldValue, object newValue)
         {
-            if (!(newValue is System.Collections.ObjectModel.ObservableCollection<Measurement> collection)) return;
+            if (!(newValue is System.Collections.ObjectModel.ObservableCollection<Measurement> collection) || collection.Count == 0) return;
             var calculatorSlider = bindable as CalculatorSlider;
             if (calculatorSlider is null) return;
             if (collection.Count % 2 != 0)
@@ -145,7 +145,7 @@ namespace SolvoTra.Forms.Controls.Sliders
 
         private void HandleTextUnfocused(object sender, Xamarin.Forms.FocusEventArgs e)
         {
-            if (string.IsNullOrEmpty(txtNumericValue.Text)) txtNumericValue.Text = SelectedMeasurement.NumericValue.ToString();
+            if (string.IsNullOrEmpty(txtNumericValue.Text)) txtNumericValue.Text = SelectedMeasurement?.NumericValue.ToString();
         }
     }
 }
