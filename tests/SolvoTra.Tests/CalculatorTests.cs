@@ -79,6 +79,13 @@ namespace SolvoTra.Tests
             var log = app.ViewModel<ExtinguisherCalculatorPageViewModel>();
             Assert.Equal(new[] { "1766 GPM", "0h 37m", "2h 0m", "2340 Gallons", "4240 Gallons" },
                 new[] { log.SolutionFlowDisplay, log.MakeEveryAfff, log.MakeEveryVsp, log.FcNeededAfffDisplay, log.FcNeededVspDisplay });
+            // The tank takes 21 and 6 inches, shared as inches; in metric 21 in is 533 mm.
+            var imperial = Share();
+            Assert.Contains("Total Volume Added in Inches (Imperial): 21", imperial);
+            Assert.Contains("Total Volume Added in Inches (Imperial): 6", imperial);
+            app.Do("tap Metric");
+            Assert.Contains("Total Volume Added in Millimeters (Metric): 533", Share());
+            app.Do("tap Imperial");
 
             // A 50 × 100 ft spill at 0.2 is 1000 a minute; 3% of it is 30, VSP takes 6%.
             app.Do("tap Area Of Spill", "type Width (Feet) = 50", "tap 0.2", "pick (FC) = 3%");

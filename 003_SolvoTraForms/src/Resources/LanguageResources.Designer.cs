@@ -828,7 +828,7 @@ namespace SolvoTra.Forms.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Total Volume Added in Centimeters (Metric).
+        ///   Looks up a localized string similar to Total Volume Added in Millimeters (Metric).
         /// </summary>
         public static string Extinguisher_ShareTotalVolumeAddedInInchesMetric {
             get {

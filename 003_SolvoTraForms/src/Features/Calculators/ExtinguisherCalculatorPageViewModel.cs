@@ -906,6 +906,8 @@ namespace SolvoTra.Forms.Features.Calculators
                 FcPerApplicationVsp = Math.Round(UnitConversion.GallonsToLiters(FcPerApplicationVsp));
                 TotalFeetAddedAfff = Math.Round(UnitConversion.FeetToMeters(TotalFeetAddedAfff));
                 TotalFeetAddedVsp = Math.Round(UnitConversion.FeetToMeters(TotalFeetAddedVsp));
+                TotalInchesAddedAfff = Math.Round(UnitConversion.InchesToMillimeters(TotalInchesAddedAfff));
+                TotalInchesAddedVsp = Math.Round(UnitConversion.InchesToMillimeters(TotalInchesAddedVsp));
             }
 
         }
@@ -919,8 +921,8 @@ namespace SolvoTra.Forms.Features.Calculators
             SolutionFlowDisplay = $"{SolutionFlow} {rateString}";
             FcPerApplicationDisplayAfff = $"{FcPerApplicationAfff} {rateString}";
             FcPerApplicationDisplayVsp = $"{FcPerApplicationVsp} {rateString}";
-            ApplicationsAfffDisplay = $"{ApplicationsAfff} {rateString}";
-            ApplicationsVspDisplay = $"{ApplicationsVsp} {rateString}";
+            ApplicationsAfffDisplay = $"{ApplicationsAfff}";
+            ApplicationsVspDisplay = $"{ApplicationsVsp}";
             TotalVolumeFlowedAfffDisplay = $"{TotalVolumeFlowedAfff} {(IsMetricSelected ? LanguageResources.Global_Liters : LanguageResources.Global_Gallons)}";
             TotalVolumeFlowedVspDisplay = $"{TotalVolumeFlowedVsp} {(IsMetricSelected ? LanguageResources.Global_Liters : LanguageResources.Global_Gallons)}";
             FcNeededAfffDisplay = $"{FcNeededAfff} {(IsMetricSelected ? LanguageResources.Global_Liters : LanguageResources.Global_Gallons)}";
