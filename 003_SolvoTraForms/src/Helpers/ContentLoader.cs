@@ -28,8 +28,7 @@ namespace SolvoTra.Forms.Helpers
         {
             try
             {
-                this.LoadContent<AppSettings>("appsettings.json");
-                return true;
+                return this.LoadContent<AppSettings>("appsettings.json") != null;
             }
             catch (Exception)
             {
