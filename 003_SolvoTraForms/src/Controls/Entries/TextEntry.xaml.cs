@@ -31,6 +31,7 @@ namespace SolvoTra.Forms.Controls.Entries
                     return;
 
                 txtEntry.Text = value;
+                SetValue(TextProperty, value);
                 OnPropertyChanged();
             }
         }
