@@ -25,66 +25,66 @@ namespace SolvoTra.Forms.Features.Calculators
         private decimal applicationTimeNumeric;
         private decimal hoursOfProtectionNumeric;
 
-        private decimal es;
-        private decimal et;
-        private string eu;
-        private decimal ev;
-        private decimal ew;
-        private string ex;
-        private string ey;
-        private decimal ez;
-        private decimal fa;
-        private decimal fb;
-        private decimal fc;
-        private decimal fd;
-        private decimal fe;
-        private decimal ff;
-        private decimal fg;
-        private decimal fh;
-        private decimal fi;
-        private decimal fj;
-        private decimal fk;
-        private string fl;
-        private decimal fm;
-        private string fn;
-        private decimal fo;
-        private string fp;
-        private decimal fq;
-        private string fr;
-        private decimal fs;
-        private string ft;
-        private decimal fu;
-        private string fv;
-        private decimal fw;
-        private decimal fx;
-        private decimal fy;
-        private string fz;
-        private decimal ga;
-        private string gb;
-        private decimal gc;
-        private decimal gd;
-        private decimal ge;
-        private decimal gf;
-        private string gg;
-        private string gh;
-        private string gi;
-        private string gj;
+        private decimal sfsa;
+        private decimal solutionFlow;
+        private string solutionFlowDisplay;
+        private decimal fcPerApplicationAfff;
+        private decimal fcPerApplicationVsp;
+        private string fcPerApplicationDisplayAfff;
+        private string fcPerApplicationDisplayVsp;
+        private decimal fcVaporSupressionAfff;
+        private decimal fcVaporSupressionVsp;
+        private decimal totalFlowAfff;
+        private decimal totalFlowVsp;
+        private decimal gallonsAfff;
+        private decimal gallonsVsp;
+        private decimal volumeInchesAfff;
+        private decimal volumeInchesVsp;
+        private decimal volumeFeetAfff;
+        private decimal volumeFeetVsp;
+        private decimal minutesOfProtection;
+        private decimal applicationsAfff;
+        private string applicationsAfffDisplay;
+        private decimal applicationsVsp;
+        private string applicationsVspDisplay;
+        private decimal fcNeededAfff;
+        private string fcNeededAfffDisplay;
+        private decimal fcNeededVsp;
+        private string fcNeededVspDisplay;
+        private decimal totalVolumeFlowedAfff;
+        private string totalVolumeFlowedAfffDisplay;
+        private decimal totalVolumeFlowedVsp;
+        private string totalVolumeFlowedVspDisplay;
+        private decimal totalInchesAddedAfff;
+        private decimal totalInchesAddedVsp;
+        private decimal totalFeetAddedAfff;
+        private string totalFeetAddedAfffDisplay;
+        private decimal totalFeetAddedVsp;
+        private string totalFeetAddedVspDisplay;
+        private decimal everyMinutesAfff;
+        private decimal everyMinutesVsp;
+        private decimal everyHoursAfff;
+        private decimal everyHoursVsp;
+        private string makeEveryAfff;
+        private string makeEveryVsp;
+        private string totalVolumeAddedInInchesTitle;
+        private string totalVolumeAddedInFeetTitle;
 
-        private bool gk;
-        private bool gl;
-        private bool gm;
-        private int gn;
-        private decimal go;
-        private string gp;
-        private string gq;
-        private string gr;
-        private string gs;
-        private string gt;
-        private string gu;
+        private bool isTankSizeWorkflowSelected;
+        private bool isRateOneSelected;
+        private bool isVspSelected;
+        private int selectedFcOptionIndex;
+        private decimal applicationRate;
+        private string applicationRateTitle;
+        private string tankDiameterTitle;
+        private string widthTitle;
+        private string lengthTitle;
+        private string solutionFlowTitle;
+        private string fcPerApplicationTitle;
 
-        private ICommand gv;
-        private ICommand gw;
-        private ICommand gx;
+        private ICommand workflowSelectedCommand;
+        private ICommand fcOptionSelectedCommand;
+        private ICommand applicationRateSelectedCommand;
 
         public ExtinguisherCalculatorPageViewModel(IAppManager appManager) : base(appManager)
         {
@@ -106,473 +106,473 @@ namespace SolvoTra.Forms.Features.Calculators
 
         public decimal SFSA
         {
-            get => es;
+            get => sfsa;
             set
             {
-                if (decimal.Equals(es, value)) return;
-                es = value;
+                if (decimal.Equals(sfsa, value)) return;
+                sfsa = value;
                 OnPropertyChanged(nameof(SFSA));
             }
         }
         public decimal SolutionFlow
         {
-            get => et;
+            get => solutionFlow;
             set
             {
-                if (decimal.Equals(et, value)) return;
-                et = value;
+                if (decimal.Equals(solutionFlow, value)) return;
+                solutionFlow = value;
                 OnPropertyChanged(nameof(SolutionFlow));
             }
         }
         public string SolutionFlowDisplay
         {
-            get => eu;
+            get => solutionFlowDisplay;
             set
             {
-                if (string.Equals(eu, value, StringComparison.Ordinal)) return;
-                eu = value;
+                if (string.Equals(solutionFlowDisplay, value, StringComparison.Ordinal)) return;
+                solutionFlowDisplay = value;
                 OnPropertyChanged(nameof(SolutionFlowDisplay));
             }
         }
         public decimal FcPerApplicationAfff
         {
-            get => ev;
+            get => fcPerApplicationAfff;
             set
             {
-                if (decimal.Equals(ev, value)) return;
-                ev = value;
+                if (decimal.Equals(fcPerApplicationAfff, value)) return;
+                fcPerApplicationAfff = value;
                 OnPropertyChanged(nameof(FcPerApplicationAfff));
             }
         }
         public decimal FcPerApplicationVsp
         {
-            get => ew;
+            get => fcPerApplicationVsp;
             set
             {
-                if (decimal.Equals(ew, value)) return;
-                ew = value;
+                if (decimal.Equals(fcPerApplicationVsp, value)) return;
+                fcPerApplicationVsp = value;
                 OnPropertyChanged(nameof(FcPerApplicationVsp));
             }
         }
         public string FcPerApplicationDisplayAfff
         {
-            get => ex;
+            get => fcPerApplicationDisplayAfff;
             set
             {
-                if (string.Equals(ex, value, StringComparison.Ordinal)) return;
-                ex = value;
+                if (string.Equals(fcPerApplicationDisplayAfff, value, StringComparison.Ordinal)) return;
+                fcPerApplicationDisplayAfff = value;
                 OnPropertyChanged(nameof(FcPerApplicationDisplayAfff));
             }
         }
         public string FcPerApplicationDisplayVsp
         {
-            get => ey;
+            get => fcPerApplicationDisplayVsp;
             set
             {
-                if (string.Equals(ey, value, StringComparison.Ordinal)) return;
-                ey = value;
+                if (string.Equals(fcPerApplicationDisplayVsp, value, StringComparison.Ordinal)) return;
+                fcPerApplicationDisplayVsp = value;
                 OnPropertyChanged(nameof(FcPerApplicationDisplayVsp));
             }
         }
         public decimal FcVaporSupressionAfff
         {
-            get => ez;
+            get => fcVaporSupressionAfff;
             set
             {
-                if (decimal.Equals(ez, value)) return;
-                ez = value;
+                if (decimal.Equals(fcVaporSupressionAfff, value)) return;
+                fcVaporSupressionAfff = value;
                 OnPropertyChanged(nameof(FcVaporSupressionAfff));
             }
         }
         public decimal FcVaporSupressionVsp
         {
-            get => fa;
+            get => fcVaporSupressionVsp;
             set
             {
-                if (decimal.Equals(fa, value)) return;
-                fa = value;
+                if (decimal.Equals(fcVaporSupressionVsp, value)) return;
+                fcVaporSupressionVsp = value;
                 OnPropertyChanged(nameof(FcVaporSupressionVsp));
             }
         }
         public decimal TotalFlowAfff
         {
-            get => fb;
+            get => totalFlowAfff;
             set
             {
-                if (decimal.Equals(fb, value)) return;
-                fb = value;
+                if (decimal.Equals(totalFlowAfff, value)) return;
+                totalFlowAfff = value;
                 OnPropertyChanged(nameof(TotalFlowAfff));
             }
         }
         public decimal TotalFlowVsp
         {
-            get => fc;
+            get => totalFlowVsp;
             set
             {
-                if (decimal.Equals(fc, value)) return;
-                fc = value;
+                if (decimal.Equals(totalFlowVsp, value)) return;
+                totalFlowVsp = value;
                 OnPropertyChanged(nameof(TotalFlowVsp));
             }
         }
         public decimal GallonsAfff
         {
-            get => fd;
+            get => gallonsAfff;
             set
             {
-                if (decimal.Equals(fd, value)) return;
-                fd = value;
+                if (decimal.Equals(gallonsAfff, value)) return;
+                gallonsAfff = value;
                 OnPropertyChanged(nameof(GallonsAfff));
             }
         }
         public decimal GallonsVsp
         {
-            get => fe;
+            get => gallonsVsp;
             set
             {
-                if (decimal.Equals(fe, value)) return;
-                fe = value;
+                if (decimal.Equals(gallonsVsp, value)) return;
+                gallonsVsp = value;
                 OnPropertyChanged(nameof(GallonsVsp));
             }
         }
         public decimal VolumeInchesAfff
         {
-            get => ff;
+            get => volumeInchesAfff;
             set
             {
-                if (decimal.Equals(ff, value)) return;
-                ff = value;
+                if (decimal.Equals(volumeInchesAfff, value)) return;
+                volumeInchesAfff = value;
                 OnPropertyChanged(nameof(VolumeInchesAfff));
             }
         }
         public decimal VolumeInchesVsp
         {
-            get => fg;
+            get => volumeInchesVsp;
             set
             {
-                if (decimal.Equals(fg, value)) return;
-                fg = value;
+                if (decimal.Equals(volumeInchesVsp, value)) return;
+                volumeInchesVsp = value;
                 OnPropertyChanged(nameof(VolumeInchesVsp));
             }
         }
         public decimal VolumeFeetAfff
         {
-            get => fh;
+            get => volumeFeetAfff;
             set
             {
-                if (decimal.Equals(fh, value)) return;
-                fh = value;
+                if (decimal.Equals(volumeFeetAfff, value)) return;
+                volumeFeetAfff = value;
                 OnPropertyChanged(nameof(VolumeFeetAfff));
             }
         }
         public decimal VolumeFeetVsp
         {
-            get => fi;
+            get => volumeFeetVsp;
             set
             {
-                if (decimal.Equals(fi, value)) return;
-                fi = value;
+                if (decimal.Equals(volumeFeetVsp, value)) return;
+                volumeFeetVsp = value;
                 OnPropertyChanged(nameof(VolumeFeetVsp));
             }
         }
         public decimal MinutesOfProtection
         {
-            get => fj;
+            get => minutesOfProtection;
             set
             {
-                if (decimal.Equals(fj, value)) return;
-                fj = value;
+                if (decimal.Equals(minutesOfProtection, value)) return;
+                minutesOfProtection = value;
                 OnPropertyChanged(nameof(MinutesOfProtection));
             }
         }
         public decimal ApplicationsAfff
         {
-            get => fk;
+            get => applicationsAfff;
             set
             {
-                if (decimal.Equals(fk, value)) return;
-                fk = value;
+                if (decimal.Equals(applicationsAfff, value)) return;
+                applicationsAfff = value;
                 OnPropertyChanged(nameof(ApplicationsAfff));
             }
         }
         public string ApplicationsAfffDisplay
         {
-            get => fl;
+            get => applicationsAfffDisplay;
             set
             {
-                if (string.Equals(fl, value, StringComparison.Ordinal)) return;
-                fl = value;
+                if (string.Equals(applicationsAfffDisplay, value, StringComparison.Ordinal)) return;
+                applicationsAfffDisplay = value;
                 OnPropertyChanged(nameof(ApplicationsAfffDisplay));
             }
 
         }
         public decimal ApplicationsVsp
         {
-            get => fm;
+            get => applicationsVsp;
             set
             {
-                if (decimal.Equals(fm, value)) return;
-                fm = value;
+                if (decimal.Equals(applicationsVsp, value)) return;
+                applicationsVsp = value;
                 OnPropertyChanged(nameof(ApplicationsVsp));
             }
         }
         public string ApplicationsVspDisplay
         {
-            get => fn;
+            get => applicationsVspDisplay;
             set
             {
-                if (string.Equals(fn, value, StringComparison.Ordinal)) return;
-                fn = value;
+                if (string.Equals(applicationsVspDisplay, value, StringComparison.Ordinal)) return;
+                applicationsVspDisplay = value;
                 OnPropertyChanged(nameof(ApplicationsVspDisplay));
             }
 
         }
         public decimal FcNeededAfff
         {
-            get => fo;
+            get => fcNeededAfff;
             set
             {
-                if (decimal.Equals(fo, value)) return;
-                fo = value;
+                if (decimal.Equals(fcNeededAfff, value)) return;
+                fcNeededAfff = value;
                 OnPropertyChanged(nameof(FcNeededAfff));
             }
         }
         public string FcNeededAfffDisplay
         {
-            get => fp;
+            get => fcNeededAfffDisplay;
             set
             {
-                if (string.Equals(fp, value, StringComparison.Ordinal)) return;
-                fp = value;
+                if (string.Equals(fcNeededAfffDisplay, value, StringComparison.Ordinal)) return;
+                fcNeededAfffDisplay = value;
                 OnPropertyChanged(nameof(FcNeededAfffDisplay));
             }
         }
         public decimal FcNeededVsp
         {
-            get => fq;
+            get => fcNeededVsp;
             set
             {
-                if (decimal.Equals(fq, value)) return;
-                fq = value;
+                if (decimal.Equals(fcNeededVsp, value)) return;
+                fcNeededVsp = value;
                 OnPropertyChanged(nameof(FcNeededVsp));
             }
         }
         public string FcNeededVspDisplay
         {
-            get => fr;
+            get => fcNeededVspDisplay;
             set
             {
-                if (string.Equals(fr, value, StringComparison.Ordinal)) return;
-                fr = value;
+                if (string.Equals(fcNeededVspDisplay, value, StringComparison.Ordinal)) return;
+                fcNeededVspDisplay = value;
                 OnPropertyChanged(nameof(FcNeededVspDisplay));
             }
         }
         public decimal TotalVolumeFlowedAfff
         {
-            get => fs;
+            get => totalVolumeFlowedAfff;
             set
             {
-                if (decimal.Equals(fs, value)) return;
-                fs = value;
+                if (decimal.Equals(totalVolumeFlowedAfff, value)) return;
+                totalVolumeFlowedAfff = value;
                 OnPropertyChanged(nameof(TotalVolumeFlowedAfff));
             }
         }
         public string TotalVolumeFlowedAfffDisplay
         {
-            get => ft;
+            get => totalVolumeFlowedAfffDisplay;
             set
             {
-                if (string.Equals(ft, value, StringComparison.Ordinal)) return;
-                ft = value;
+                if (string.Equals(totalVolumeFlowedAfffDisplay, value, StringComparison.Ordinal)) return;
+                totalVolumeFlowedAfffDisplay = value;
                 OnPropertyChanged(nameof(TotalVolumeFlowedAfffDisplay));
             }
         }
         public decimal TotalVolumeFlowedVsp
         {
-            get => fu;
+            get => totalVolumeFlowedVsp;
             set
             {
-                if (decimal.Equals(fu, value)) return;
-                fu = value;
+                if (decimal.Equals(totalVolumeFlowedVsp, value)) return;
+                totalVolumeFlowedVsp = value;
                 OnPropertyChanged(nameof(TotalVolumeFlowedVsp));
             }
         }
         public string TotalVolumeFlowedVspDisplay
         {
-            get => fv;
+            get => totalVolumeFlowedVspDisplay;
             set
             {
-                if (string.Equals(fv, value, StringComparison.Ordinal)) return;
-                fv = value;
+                if (string.Equals(totalVolumeFlowedVspDisplay, value, StringComparison.Ordinal)) return;
+                totalVolumeFlowedVspDisplay = value;
                 OnPropertyChanged(nameof(TotalVolumeFlowedVspDisplay));
             }
         }
         public decimal TotalInchesAddedAfff
         {
-            get => fw;
+            get => totalInchesAddedAfff;
             set
             {
-                if (decimal.Equals(fw, value)) return;
-                fw = value;
+                if (decimal.Equals(totalInchesAddedAfff, value)) return;
+                totalInchesAddedAfff = value;
                 OnPropertyChanged(nameof(TotalInchesAddedAfff));
             }
         }
         public decimal TotalInchesAddedVsp
         {
-            get => fx;
+            get => totalInchesAddedVsp;
             set
             {
-                if (decimal.Equals(fx, value)) return;
-                fx = value;
+                if (decimal.Equals(totalInchesAddedVsp, value)) return;
+                totalInchesAddedVsp = value;
                 OnPropertyChanged(nameof(TotalInchesAddedVsp));
             }
         }
         public decimal TotalFeetAddedAfff
         {
-            get => fy;
+            get => totalFeetAddedAfff;
             set
             {
-                if (decimal.Equals(fy, value)) return;
-                fy = value;
+                if (decimal.Equals(totalFeetAddedAfff, value)) return;
+                totalFeetAddedAfff = value;
                 OnPropertyChanged(nameof(TotalFeetAddedAfff));
             }
         }
         public string TotalFeetAddedAfffDisplay
         {
-            get => fz;
+            get => totalFeetAddedAfffDisplay;
             set
             {
-                if (string.Equals(fz, value, StringComparison.Ordinal)) return;
-                fz = value;
+                if (string.Equals(totalFeetAddedAfffDisplay, value, StringComparison.Ordinal)) return;
+                totalFeetAddedAfffDisplay = value;
                 OnPropertyChanged(nameof(TotalFeetAddedAfffDisplay));
             }
         }
         public decimal TotalFeetAddedVsp
         {
-            get => ga;
+            get => totalFeetAddedVsp;
             set
             {
-                if (decimal.Equals(ga, value)) return;
-                ga = value;
+                if (decimal.Equals(totalFeetAddedVsp, value)) return;
+                totalFeetAddedVsp = value;
                 OnPropertyChanged(nameof(TotalFeetAddedVsp));
             }
         }
         public string TotalFeetAddedVspDisplay
         {
-            get => gb;
+            get => totalFeetAddedVspDisplay;
             set
             {
-                if (string.Equals(gb, value, StringComparison.Ordinal)) return;
-                gb = value;
+                if (string.Equals(totalFeetAddedVspDisplay, value, StringComparison.Ordinal)) return;
+                totalFeetAddedVspDisplay = value;
                 OnPropertyChanged(nameof(TotalFeetAddedVspDisplay));
             }
         }
         public decimal EveryMinutesAfff
         {
-            get => gc;
+            get => everyMinutesAfff;
             set
             {
-                if (decimal.Equals(gc, value)) return;
-                gc = value;
+                if (decimal.Equals(everyMinutesAfff, value)) return;
+                everyMinutesAfff = value;
                 OnPropertyChanged(nameof(EveryMinutesAfff));
             }
         }
         public decimal EveryMinutesVsp
         {
-            get => gd;
+            get => everyMinutesVsp;
             set
             {
-                if (decimal.Equals(gd, value)) return;
-                gd = value;
+                if (decimal.Equals(everyMinutesVsp, value)) return;
+                everyMinutesVsp = value;
                 OnPropertyChanged(nameof(EveryMinutesVsp));
             }
         }
         public decimal EveryHoursAfff
         {
-            get => ge;
+            get => everyHoursAfff;
             set
             {
-                if (decimal.Equals(ge, value)) return;
-                ge = value;
+                if (decimal.Equals(everyHoursAfff, value)) return;
+                everyHoursAfff = value;
                 OnPropertyChanged(nameof(EveryHoursAfff));
             }
         }
         public decimal EveryHoursVsp
         {
-            get => gf;
+            get => everyHoursVsp;
             set
             {
-                if (decimal.Equals(gf, value)) return;
-                gf = value;
+                if (decimal.Equals(everyHoursVsp, value)) return;
+                everyHoursVsp = value;
                 OnPropertyChanged(nameof(EveryHoursVsp));
             }
         }
         public string MakeEveryAfff
         {
-            get => gg;
+            get => makeEveryAfff;
             set
             {
-                if (string.Equals(gg, value, StringComparison.Ordinal)) return;
-                gg = value;
+                if (string.Equals(makeEveryAfff, value, StringComparison.Ordinal)) return;
+                makeEveryAfff = value;
                 OnPropertyChanged(nameof(MakeEveryAfff));
             }
         }
         public string MakeEveryVsp
         {
-            get => gh;
+            get => makeEveryVsp;
             set
             {
-                if (string.Equals(gh, value, StringComparison.Ordinal)) return;
-                gh = value;
+                if (string.Equals(makeEveryVsp, value, StringComparison.Ordinal)) return;
+                makeEveryVsp = value;
                 OnPropertyChanged(nameof(MakeEveryVsp));
             }
         }
         public string TotalVolumeAddedInInchesTitle
         {
-            get => gi;
+            get => totalVolumeAddedInInchesTitle;
             set
             {
-                if (string.Equals(gi, value, StringComparison.Ordinal)) return;
-                gi = value;
+                if (string.Equals(totalVolumeAddedInInchesTitle, value, StringComparison.Ordinal)) return;
+                totalVolumeAddedInInchesTitle = value;
                 OnPropertyChanged(nameof(TotalVolumeAddedInInchesTitle));
             }
         }
         public string TotalVolumeAddedInFeetTitle
         {
-            get => gj;
+            get => totalVolumeAddedInFeetTitle;
             set
             {
-                if (string.Equals(gj, value, StringComparison.Ordinal)) return;
-                gj = value;
+                if (string.Equals(totalVolumeAddedInFeetTitle, value, StringComparison.Ordinal)) return;
+                totalVolumeAddedInFeetTitle = value;
                 OnPropertyChanged(nameof(TotalVolumeAddedInFeetTitle));
             }
         }
         public bool IsTankSizeWorkflowSelected
         {
-            get => gk;
+            get => isTankSizeWorkflowSelected;
             set
             {
-                if (gk == value) return;
-                gk = value;
+                if (isTankSizeWorkflowSelected == value) return;
+                isTankSizeWorkflowSelected = value;
                 OnPropertyChanged(nameof(IsTankSizeWorkflowSelected));
             }
         }
         public bool IsRateOneSelected
         {
-            get => gl;
+            get => isRateOneSelected;
             set
             {
-                if (gl == value) return;
-                gl = value;
+                if (isRateOneSelected == value) return;
+                isRateOneSelected = value;
                 OnPropertyChanged(nameof(IsRateOneSelected));
             }
         }
         public bool IsVspSelected
         {
-            get => gm;
+            get => isVspSelected;
             set
             {
-                if (gm == value) return;
-                gm = value;
+                if (isVspSelected == value) return;
+                isVspSelected = value;
                 OnPropertyChanged(nameof(IsVspSelected));
             }
         }
@@ -580,11 +580,11 @@ namespace SolvoTra.Forms.Features.Calculators
         public List<string> FcOptions => new List<string>() { "1%", "3%", "6%" };
         public int SelectedFcOptionIndex
         {
-            get => gn;
+            get => selectedFcOptionIndex;
             set
             {
-                if (gn == value) return;
-                gn = value;
+                if (selectedFcOptionIndex == value) return;
+                selectedFcOptionIndex = value;
                 OnPropertyChanged(nameof(SelectedFcOption));
                 OnPropertyChanged(nameof(SelectedFcOptionIndex));
             }
@@ -613,11 +613,11 @@ namespace SolvoTra.Forms.Features.Calculators
         }
         public decimal ApplicationRate
         {
-            get => go;
+            get => applicationRate;
             set
             {
-                if (decimal.Equals(go, value)) return;
-                go = value;
+                if (decimal.Equals(applicationRate, value)) return;
+                applicationRate = value;
                 OnPropertyChanged(nameof(ApplicationRate));
             }
         }
@@ -691,61 +691,61 @@ namespace SolvoTra.Forms.Features.Calculators
 
         public string ApplicationRateTitle
         {
-            get => gp;
+            get => applicationRateTitle;
             set
             {
-                if (string.Equals(gp, value, StringComparison.Ordinal)) return;
-                gp = value;
+                if (string.Equals(applicationRateTitle, value, StringComparison.Ordinal)) return;
+                applicationRateTitle = value;
                 OnPropertyChanged(nameof(ApplicationRateTitle));
             }
         }
         public string TankDiameterTitle
         {
-            get => gq;
+            get => tankDiameterTitle;
             set
             {
-                if (string.Equals(gq, value, StringComparison.Ordinal)) return;
-                gq = value;
+                if (string.Equals(tankDiameterTitle, value, StringComparison.Ordinal)) return;
+                tankDiameterTitle = value;
                 OnPropertyChanged(nameof(TankDiameterTitle));
             }
         }
         public string WidthTitle
         {
-            get => gr;
+            get => widthTitle;
             set
             {
-                if (string.Equals(gr, value, StringComparison.Ordinal)) return;
-                gr = value;
+                if (string.Equals(widthTitle, value, StringComparison.Ordinal)) return;
+                widthTitle = value;
                 OnPropertyChanged(nameof(WidthTitle));
             }
         }
         public string LengthTitle
         {
-            get => gs;
+            get => lengthTitle;
             set
             {
-                if (string.Equals(gs, value, StringComparison.Ordinal)) return;
-                gs = value;
+                if (string.Equals(lengthTitle, value, StringComparison.Ordinal)) return;
+                lengthTitle = value;
                 OnPropertyChanged(nameof(LengthTitle));
             }
         }
         public string SolutionFlowTitle
         {
-            get => gt;
+            get => solutionFlowTitle;
             set
             {
-                if (string.Equals(gt, value, StringComparison.Ordinal)) return;
-                gt = value;
+                if (string.Equals(solutionFlowTitle, value, StringComparison.Ordinal)) return;
+                solutionFlowTitle = value;
                 OnPropertyChanged(nameof(SolutionFlowTitle));
             }
         }
         public string FcPerApplicationTitle
         {
-            get => gu;
+            get => fcPerApplicationTitle;
             set
             {
-                if (string.Equals(gu, value, StringComparison.Ordinal)) return;
-                gu = value;
+                if (string.Equals(fcPerApplicationTitle, value, StringComparison.Ordinal)) return;
+                fcPerApplicationTitle = value;
                 OnPropertyChanged(nameof(FcPerApplicationTitle));
             }
         }
@@ -754,31 +754,31 @@ namespace SolvoTra.Forms.Features.Calculators
 
         public ICommand WorkflowSelectedCommand
         {
-            get => gv;
+            get => workflowSelectedCommand;
             set
             {
-                if (Equals(gv, value)) return;
-                gv = value;
+                if (Equals(workflowSelectedCommand, value)) return;
+                workflowSelectedCommand = value;
                 OnPropertyChanged(nameof(WorkflowSelectedCommand));
             }
         }
         public ICommand FcOptionSelectedCommand
         {
-            get => gw;
+            get => fcOptionSelectedCommand;
             set
             {
-                if (Equals(gw, value)) return;
-                gw = value;
+                if (Equals(fcOptionSelectedCommand, value)) return;
+                fcOptionSelectedCommand = value;
                 OnPropertyChanged(nameof(FcOptionSelectedCommand));
             }
         }
         public ICommand ApplicationRateSelectedCommand
         {
-            get => gx;
+            get => applicationRateSelectedCommand;
             set
             {
-                if (Equals(gx, value)) return;
-                gx = value;
+                if (Equals(applicationRateSelectedCommand, value)) return;
+                applicationRateSelectedCommand = value;
                 OnPropertyChanged(nameof(ApplicationRateSelectedCommand));
             }
         }
