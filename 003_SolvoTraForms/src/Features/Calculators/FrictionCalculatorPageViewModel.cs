@@ -332,33 +332,33 @@ namespace SolvoTra.Forms.Features.Calculators
 
             // The hose value goes to the coefficient lookup as shown, in millimetres or inches,
             // with the unit flag telling which.
-            var pH = SelectedHoseMeasurement.NumericValue;
-            var _q = this.flowNumeric;
-            var _l = this.lengthNumeric;
-            var _h = this.heightNumeric;
+            var hose = SelectedHoseMeasurement.NumericValue;
+            var flowGallons = this.flowNumeric;
+            var lengthFeet = this.lengthNumeric;
+            var heightFeet = this.heightNumeric;
             // Entries are stored in the units on screen. Metric entries are brought to gallons and
             // feet here, because the formula below expects imperial inputs.
             if (IsMetricSelected)
             {
-                _q = UnitConversion.LitersToGallons(flowNumeric);
-                _l = UnitConversion.MetersToFeet(lengthNumeric);
-                _h = UnitConversion.MetersToFeet(heightNumeric);
+                flowGallons = UnitConversion.LitersToGallons(flowNumeric);
+                lengthFeet = UnitConversion.MetersToFeet(lengthNumeric);
+                heightFeet = UnitConversion.MetersToFeet(heightNumeric);
             }
 
             // Pressure is always worked out in imperial units and only converted to bar at the
             // end. The friction term is rounded (to even) on its own before elevation is added at
             // 0.5 per foot. Example: with Q = 200 and L = 100, Q² · L = 4,000,000, so friction = 4
             // × the coefficient; a 20 ft rise adds 10.
-            var p = decimal.Round(UnitConversion.GetFrictionLoseCoefficient(pH, IsMetricSelected) / 1000000 * (_q * _q) * _l) + (0.5M * _h);
+            var pressure = decimal.Round(UnitConversion.GetFrictionLoseCoefficient(hose, IsMetricSelected) / 1000000 * (flowGallons * flowGallons) * lengthFeet) + (0.5M * heightFeet);
             if (IsMetricSelected)
             {
-                p = UnitConversion.PsiToBar(p);
+                pressure = UnitConversion.PsiToBar(pressure);
             }
             // The displayed result uses away-from-zero rounding, unlike the to-even rounding of
             // the friction term above. Example: 12.5 bar shows as 13.
-            Result = Math.Round(p, MidpointRounding.AwayFromZero).ToString();
+            Result = Math.Round(pressure, MidpointRounding.AwayFromZero).ToString();
 
-            PopulateShareText(pH, flowNumeric, lengthNumeric, heightNumeric);
+            PopulateShareText(hose, flowNumeric, lengthNumeric, heightNumeric);
         }
 
         /// <summary>
