@@ -29,7 +29,7 @@ namespace SolvoTra.Forms.Controls.Tables
             }
         }
         public static readonly BindableProperty ResultProperty =
-           BindableProperty.Create(nameof(Result), typeof(string), typeof(ExtinguisherResultCell), null, BindingMode.TwoWay, propertyChanged: VspPropertyChanged);
+           BindableProperty.Create(nameof(Result), typeof(string), typeof(ExtinguisherResultCell), null, BindingMode.TwoWay, propertyChanged: ResultPropertyChanged);
         public string Result
         {
             get
@@ -47,13 +47,13 @@ namespace SolvoTra.Forms.Controls.Tables
 
         static void TitlePropertyChanged(Xamarin.Forms.BindableObject bindable, object oldValue, object newValue)
         {
-            var claass = (ResultCell)bindable;
-            claass.lblTitle.Text = newValue?.ToString();
+            var resultCell = (ResultCell)bindable;
+            resultCell.lblTitle.Text = newValue?.ToString();
         }
-        static void VspPropertyChanged(Xamarin.Forms.BindableObject bindable, object oldValue, object newValue)
+        static void ResultPropertyChanged(Xamarin.Forms.BindableObject bindable, object oldValue, object newValue)
         {
-            var claass = (ResultCell)bindable;
-            claass.lblResult.Text = newValue?.ToString();
+            var resultCell = (ResultCell)bindable;
+            resultCell.lblResult.Text = newValue?.ToString();
         }
     }
 }
