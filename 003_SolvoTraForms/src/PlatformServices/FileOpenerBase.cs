@@ -16,10 +16,10 @@ namespace SolvoTra.Forms.PlatformServices
             {
                 // Resource names are the assembly name, a dot, then the file name, e.g. "App" and
                 // "data.json" give "App.data.json".
-                var s1 = assembly.GetManifestResourceStream(assembly.GetName().Name + "." + filename);
+                var resourceStream = assembly.GetManifestResourceStream(assembly.GetName().Name + "." + filename);
 
                 string text;
-                using (var reader = new StreamReader(s1))
+                using (var reader = new StreamReader(resourceStream))
                 {
                     text = reader.ReadToEnd();
                 }
