@@ -8,8 +8,7 @@ namespace SolvoTra.Forms.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var listView = (value as SelectedItemChangedEventArgs);
-            return listView?.SelectedItem;
+            return (value as SelectedItemChangedEventArgs)?.SelectedItem;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
