@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SolvoTra.Forms.Configuration;
 using MvvmHelpers.Commands;
-using FR = SolvoTra.Forms.Resources.LanguageResources;
+using Resx = SolvoTra.Forms.Resources.LanguageResources;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 
@@ -122,16 +122,16 @@ namespace SolvoTra.Forms.Features.AboutUs
             catch (FeatureNotSupportedException ex)
             {
                 await Application.Current.MainPage.DisplayAlert(
-                  title: FR.Emergency_PhoneNotSupportedTitle,
-                  message: FR.Emergency_PhoneNotSupportedMessage.Replace("{EmergencyPhoneNumber}", number),
-                  cancel: FR.Dialog_Close);
+                  title: Resx.Emergency_PhoneNotSupportedTitle,
+                  message: Resx.Emergency_PhoneNotSupportedMessage.Replace("{EmergencyPhoneNumber}", number),
+                  cancel: Resx.Dialog_Close);
             }
             catch (Exception ex)
             {
                 await Application.Current.MainPage.DisplayAlert(
-                  title: FR.Emergency_PhoneNotSupportedTitle,
-                  message: FR.Emergency_PhoneException,
-                  cancel: FR.Dialog_Close);
+                  title: Resx.Emergency_PhoneNotSupportedTitle,
+                  message: Resx.Emergency_PhoneException,
+                  cancel: Resx.Dialog_Close);
             }
         }
 
@@ -139,21 +139,21 @@ namespace SolvoTra.Forms.Features.AboutUs
         {
             try
             {
-                await Email.ComposeAsync(new EmailMessage { To = new List<string>() { FR.AboutUs_Email } });
+                await Email.ComposeAsync(new EmailMessage { To = new List<string>() { Resx.AboutUs_Email } });
             }
             catch (FeatureNotSupportedException ex)
             {
                 await Application.Current.MainPage.DisplayAlert(
-                  title: FR.AboutUs_EmailNotSupportedTitle,
-                  message: FR.AboutUs_EmailNotSupportedMessage.Replace("{AboutUsEmailAddress}", FR.AboutUs_Email),
-                  cancel: FR.Dialog_Close);
+                  title: Resx.AboutUs_EmailNotSupportedTitle,
+                  message: Resx.AboutUs_EmailNotSupportedMessage.Replace("{AboutUsEmailAddress}", Resx.AboutUs_Email),
+                  cancel: Resx.Dialog_Close);
             }
             catch (Exception ex)
             {
                 await Application.Current.MainPage.DisplayAlert(
-                  title: FR.AboutUs_EmailNotSupportedTitle,
-                  message: FR.AboutUs_EmailException,
-                  cancel: FR.Dialog_Close);
+                  title: Resx.AboutUs_EmailNotSupportedTitle,
+                  message: Resx.AboutUs_EmailException,
+                  cancel: Resx.Dialog_Close);
             }
         }
 
