@@ -101,9 +101,7 @@ namespace SolvoTra.Forms.Features.Calculators
 
         public Measurement GetMiddleMeasurement(ObservableCollection<Measurement> measurements)
         {
-            var measurementsCollection = measurements.ToArray();
-            var middleMeasurement = measurementsCollection[measurements.Count / 2];
-            return middleMeasurement;
+            return measurements[measurements.Count / 2];
         }
 
         public Measurement GetClosestMeasurement(ObservableCollection<Measurement> measurements, decimal value)
