@@ -7,6 +7,7 @@ namespace SolvoTra.Forms.Navigation
     using Rg.Plugins.Popup.Pages;
     using Rg.Plugins.Popup.Services;
     using SolvoTra.Forms.Configuration;
+    using SolvoTra.Forms.Constants;
     using SolvoTra.Forms.Controls.Popups;
     using SolvoTra.Forms.Features;
     using SolvoTra.Forms.Helpers;
@@ -207,7 +208,7 @@ namespace SolvoTra.Forms.Navigation
         /// <inheritdoc/>
         public void RefreshPage()
         {
-            this.SendMessage("RefreshPage", null);
+            this.SendMessage(Messages.RefreshPage, null);
         }
 
         /// <inheritdoc/>
@@ -241,8 +242,7 @@ namespace SolvoTra.Forms.Navigation
             where TPage : Page
             where TViewModel : BaseViewModel, IViewModel, IInitializable<TViewModel, TParameter>
         {
-            Page page;
-            page = this.GetPage<TPage>();
+            var page = this.GetPage<TPage>();
             TViewModel viewModel = page?.BindingContext as TViewModel;
 
             if (viewModel == null)
@@ -250,14 +250,7 @@ namespace SolvoTra.Forms.Navigation
                 return page;
             }
 
-            IInitializable<TViewModel, TParameter> initializer = viewModel as IInitializable<TViewModel, TParameter>;
-
-            if (initializer == null)
-            {
-                return page;
-            }
-
-            initializer?.Initialize(data);
+            viewModel.Initialize(data);
             return page;
         }
 
@@ -266,8 +259,8 @@ namespace SolvoTra.Forms.Navigation
             if (page != null)
             {
                 this.logger.Log(
-                    "Navigation",
-                    new Dictionary<string, string> { { "Pagename", page.GetType().Name } });
+                    Analytics.Event.Navigation,
+                    new Dictionary<string, string> { { Analytics.Property.PageName, page.GetType().Name } });
             }
         }
 
