@@ -27,7 +27,7 @@ namespace SolvoTra.Droid.Configuration
            
             // BiometricPrompt exists from API 28 (Android 9); older devices fall back to the
             // fingerprint service.
-            if ((int)Build.VERSION.SdkInt < 28) {
+            if (Build.VERSION.SdkInt < BuildVersionCodes.P) {
                 container.RegisterSingleton<IBiometric, LegacyFingerprintService>();
             }
             else {
