@@ -9,10 +9,6 @@ using SolvoTra.Forms.Resources;
 
 namespace SolvoTra.Forms.Features.Calculators
 {
-    public partial class FoamCalculatorPage : BaseContentPage
-    {
-    }
-
     public class FoamCalculatorPageViewModel : CalculatorViewModel
     {
         public FoamCalculatorPageViewModel(IAppManager appManager) : base(appManager)
