@@ -42,7 +42,7 @@ namespace SolvoTra.Forms.Network
         public event ConnectivityChangedEventHandler ConnectivityChanged;
         private void Current_ConnectivityChanged(object sender, Xamarin.Essentials.ConnectivityChangedEventArgs e)
         {
-            ConnectivityChanged?.Invoke(sender, (ConnectivityChangedEventArgs)e);
+            ConnectivityChanged?.Invoke(sender, e);
         }
 
         ~Connectivity()
