@@ -64,7 +64,7 @@ namespace SolvoTra.Forms.Navigation
 
             if (initializer != null && data != null)
             {
-                initializer?.Initialize(data);
+                initializer.Initialize(data);
             }
 
             var taskCompletionSource = new TaskCompletionSource<(bool HasData, PopupPage page)>();
